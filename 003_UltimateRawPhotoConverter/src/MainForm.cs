@@ -44,6 +44,7 @@ namespace UltimateRawPhotoConverter
             // The key string is assigned before Init runs.
             ProgrammSettingsRSAKey = "<RSAKeyValue><Modulus>w1KonDFX3oNfjZHeLC8pEdqfveLUgQnl8H6NlrcdZenYVkfdb/ybN8VEzrGFGfON85cVRj0CDaksUhK0WqBFGJXqDf3A/PGtmNGPkylB7zCMO90gQOK3jGTBpWeVWU4FNwzVpRWy9ngwVKu70HEJ/TQvB0WvdCAXBR+KBcLBF2E=</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
             Init();
+            Wizard.SettingsPages = new Type[] { typeof(ucColorBalanceSettings), typeof(ucConverterThreadsSettings) };
         }
 
         #region Check updates

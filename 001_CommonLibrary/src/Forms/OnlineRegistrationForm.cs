@@ -62,9 +62,9 @@ namespace CommonLibrary.Forms
 
         private void TryRegister(string key)
         {
-            // Only a key that passes RSA.Check closes the dialog. A wrong key keeps it open for
-            // another attempt.
-            if (RSA.Check(key))
+            // Only a key that passes RSA.Check is stored and closes the dialog. A wrong key keeps
+            // it open for another attempt.
+            if (RegistrationSettings.Register(key))
             {
                 MessageBox.Show(this, StringTranslator.Translate("Thank you for registering!"), Application.ProductName);
                 Close();

@@ -96,8 +96,10 @@ namespace CommonLibrary.Forms
             worker.DoWork += new System.ComponentModel.DoWorkEventHandler(worker_DoWork);
             worker.WorkerReportsProgress = true;
             worker.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(worker_ProgressChanged);
+            // Copied before the search starts, since the worker adds to Files on its own thread.
+            List<string> files = new List<string>(Files.Keys);
             worker.RunWorkerAsync();
-            return new List<string>(Files.Keys);
+            return files;
         }
         /// <summary>
         /// Handles the ProgressChanged event of the worker control.

@@ -10,12 +10,16 @@ namespace UltimateRawPhotoConverter.Components
 	/// <summary>
 	/// Page for how many conversions run at once. The spin box allows 1 to 5 and starts at 1.
 	/// </summary>
-	public class ucConverterThreadsSettings : UserControl
+	public class ucConverterThreadsSettings : BaseSettingsControl, IBaseSettingsControl
 	{
 		#region Constructors
 		public ucConverterThreadsSettings()
 		{
 			InitializeComponent();
+			FormTitle = StringTranslator.Translate("Conversion threads");
+			Title = FormTitle;
+			Ico = CommonLibrary.Properties.Resources.settings;
+			Index = 1000;
 
 
             // Translated after InitializeComponent, because that call loads the description from
@@ -23,6 +27,21 @@ namespace UltimateRawPhotoConverter.Components
             lblDescription.Text = StringTranslator.Translate(lblDescription.Text);
 
 		}
+        #endregion
+
+        #region Public Methods
+        public override void Load()
+        {
+            nuThreads.Value = BaseSettings<Settings>.GetSettings().ConverterThreads;
+            base.Load();
+        }
+
+        public override void Save()
+        {
+            BaseSettings<Settings>.GetSettings().ConverterThreads = (int)nuThreads.Value;
+            BaseSettings<Settings>.GetSettings().Save();
+            base.Save();
+        }
         #endregion
 
         #region Dispose

@@ -53,7 +53,7 @@ namespace CommonLibrary.Components.Steps
             tvExplorer.BeginUpdate();
             tvExplorer.Nodes.Clear();
             if (showHomeFolder)
-                {
+            {
                 string home = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
                 AddNode(tvExplorer.Nodes, home, home, 1);
             }

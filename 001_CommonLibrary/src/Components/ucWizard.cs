@@ -108,10 +108,8 @@ namespace CommonLibrary.Components
             ucStep step = steps.Find(s => s.GetType() == target);
             if (step == null || current.RaiseBeforeStepChange(next)) return;
 
-            ucStep old = current;
-            old.Hide();
-            current = null;
-            old.RaiseAfterStepChange(next);
+            current.Hide();
+            current.RaiseAfterStepChange(next);
             EnterStep(step);
         }
 

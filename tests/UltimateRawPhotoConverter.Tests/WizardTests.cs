@@ -1,8 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using _explorer.Tree;
 using CommonLibrary.Components.Steps;
@@ -125,6 +127,19 @@ namespace UltimateRawPhotoConverter.Tests
             Log.Write(marker);
             PumpUntil(() => ReadLog().Contains(marker), 5000);
             Assert.Contains(marker, ReadLog());
+
+            // Messages that two threads write with pauses of up to 1 ms, so that many come while the
+            // writer is draining or just stopping, all reach the file, the last ones too.
+            string[] markers = Enumerable.Range(0, 2000).Select(i => marker + " " + i + ";").ToArray();
+            Parallel.For(0, markers.Length, new ParallelOptions { MaxDegreeOfParallelism = 2 }, i =>
+            {
+                Stopwatch pause = Stopwatch.StartNew();
+                while (pause.Elapsed.TotalMilliseconds < i * 7 % 100 / 100.0) { }
+                Log.Write(markers[i]);
+            });
+            Func<string[]> unwritten = () => markers.Except(ReadLog().Split('\n').Select(l => l.Replace("\tMessage: ", "").Trim())).ToArray();
+            PumpUntil(() => unwritten().Length == 0, 10000);
+            Assert.Empty(unwritten());
         }
     }
 }

@@ -50,18 +50,20 @@ namespace LogLibrary
                 lock (Queue)
                 {
                     Queue.Enqueue(message);
-                }
 
-                if (_freeEvent)
-                {
-                    _freeEvent = false;
-                    ThreadStarter();
+                    if (_freeEvent)
+                    {
+                        _freeEvent = false;
+                        ThreadStarter();
+                    }
                 }
             }
         }
 
         private void ThreadStarter()
         {
+            // The previous drain thread has already given up the queue and is only ending.
+            if (LogThread != null) LogThread.Join();
             if (LogThread == null || LogThread.ThreadState != System.Threading.ThreadState.Running)
             {
                 LogThread = new Thread(WorkWithQueue);
@@ -72,15 +74,21 @@ namespace LogLibrary
 
         /// <summary>
         /// Drains until the queue is empty. Exceptions from WriteFile are swallowed so that one bad
-        /// message does not stop the loop.
+        /// message does not stop the loop. The empty queue is seen and _freeEvent set under the
+        /// same lock as Write enqueues, so a message that comes meanwhile starts a new drain.
         /// </summary>
         private void WorkWithQueue()
         {
-            while(Queue.Count > 0)
+            while (true)
             {
                 LogMessage message = null;
                 lock (Queue)
                 {
+                    if (Queue.Count == 0)
+                    {
+                        _freeEvent = true;
+                        return;
+                    }
                     message = Queue.Dequeue();
                 }
                 try
@@ -91,7 +99,6 @@ namespace LogLibrary
                 {
                 }
             }
-            _freeEvent = true;
         }
 
         #region -------------------------

@@ -64,18 +64,18 @@ namespace UltimateRawPhotoConverter
                     string http = e.Result.ToString();
                     if (!string.IsNullOrEmpty(http))
                     {
-                        long result = 0;
-                        long version = 0;
-                        long skip = 0;
-                        // Versions are compared as whole numbers after removing the dots. For
-                        // example, "2.1.0" becomes 210.
-                        string progver = ProgrammInfo.Instance.Version.Replace(".", "");
-                        string servver = http.Replace(".", "");
-                        string skipver = BaseSettings<VersionSettings>.GetSettings().SkipVersion.Replace(".", "");
+                        Version result;
+                        Version version;
+                        Version skip;
+                        // Versions are compared part by part, so "2.10" is newer than "2.9.1". A
+                        // version that cannot be read counts as 0.0.
+                        string progver = ProgrammInfo.Instance.Version;
+                        string servver = http;
+                        string skipver = BaseSettings<VersionSettings>.GetSettings().SkipVersion;
                         // Check input
-                        long.TryParse(progver, out result);
-                        long.TryParse(servver, out version);
-                        long.TryParse(skipver, out skip);
+                        if (!Version.TryParse(progver, out result)) result = new Version();
+                        if (!Version.TryParse(servver, out version)) version = new Version();
+                        if (!Version.TryParse(skipver, out skip)) skip = new Version();
                         // Check
                         if (version > skip && version > result)
                         {

@@ -82,12 +82,18 @@ namespace UltimateRawPhotoConverter.Components
             // it. Source and destination rectangles are identical, so only the right half is
             // overwritten and pixels stay aligned. For example, a 200-pixel-wide image keeps
             // columns 0-99 and replaces 100-199.
-            gr.DrawImage(BitmapStretchColorLevels.StretchColorLevel(bmp, (double) udMin.Value, (double) udMax.Value),
+            Bitmap stretched = BitmapStretchColorLevels.StretchColorLevel(bmp, (double) udMin.Value, (double) udMax.Value);
+            gr.DrawImage(stretched,
                        new Rectangle(bmp.Width/2, 0, bmp.Width/2, bmp.Height),
                        new Rectangle(bmp.Width/2, 0, bmp.Width/2, bmp.Height), GraphicsUnit.Pixel);
 
             gr.DrawLine(Pens.White, bmp.Width / 2, 0, bmp.Width / 2, bmp.Height);
+            gr.Dispose();
+            stretched.Dispose();
+            // Each preview is a copy of its own, so the one shown before is released.
+            Image old = pbPreview.Image;
             pbPreview.Image = bmp;
+            if (old != null) old.Dispose();
 
         }
         #endregion

@@ -51,7 +51,7 @@ namespace UltimateRawPhotoConverter.Components
         public override void ShowStep()
         {
             Settings s = (Settings)BaseSettings<Settings>.GetSettings();
-            rbAbsoluteSize.Checked = s.AbsoluteSize;
+            LoadValuesFromSettings();
             // Stored values must lie within each control's range, or the Value setter throws
             // ArgumentOutOfRangeException. Border and percentage allow 0-100, and the maximum side
             // allows 1-5000.

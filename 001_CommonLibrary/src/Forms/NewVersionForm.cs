@@ -43,12 +43,15 @@ namespace CommonLibrary.Forms
             try
             {
                 // The skipped version is saved to settings. If saving throws, the dialog stays
-                // open with no message.
+                // open and says why.
                 VersionSettings.GetSettings().SkipVersion = _version;
                 VersionSettings.GetSettings().Save();
                 this.Close();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(this, ex.Message, Application.ProductName);
+            }
         }
 
         private void frmNewVersion_Load(object sender, EventArgs e)

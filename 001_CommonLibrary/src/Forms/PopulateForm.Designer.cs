@@ -190,7 +190,16 @@ namespace CommonLibrary.Forms
                                 break;
                             if (!Files.ContainsKey(s))
                             {
-                                AddFile(s, new FileInfo(s));
+                                // A file that is gone or cannot be read is passed over alone,
+                                // not with the rest of its folder.
+                                try
+                                {
+                                    AddFile(s, new FileInfo(s));
+                                }
+                                catch (IOException ex)
+                                {
+                                    Log.Write(ex);
+                                }
                             }
                         }
                     }
@@ -202,8 +211,9 @@ namespace CommonLibrary.Forms
                         RecursiveFindFiles(dir);
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Log.Write(ex);
                 }
             }
         }
